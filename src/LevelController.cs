@@ -91,8 +91,8 @@ public class LevelController : MonoBehaviour {
 		if (currentStat == 4) {
 			currentStat = 0;
 		}
-		// Only a better rating is saved.
-		if (star > currentStat) {
+		// Only a better rating is saved; a fail (4) marks only a level with no rating yet.
+		if (star > currentStat && (star < 4 || currentStat == 0)) {
 			PlayerPrefs.SetInt (key, star);
 			PlayerPrefs.Save ();
 		}
