@@ -114,6 +114,7 @@ public class ZombieCreatorController : MonoBehaviour {
 			// The game is told once the final wave is scheduled, not once its zombies appear.
 			if (currentWave >= waveMax) {
 			gameControl.GetComponent<GameController>().lastWaveIsSpawn = true;
+			gameControl.GetComponent<GameController>().showBanner((int) BannerType.final_wave);
 			}
 			else
 				Invoke("SpawnLotOfZombie", zombieSpawnTime + 3.5f);
