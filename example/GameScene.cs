@@ -131,11 +131,7 @@ public class GameScene {
 		return label;
 	}
 
-	static Image Picture(Component parent, string name, float x = 0, float y = 0, Sprite sprite = null) {
-		Image image = Ui(parent, name, x, y).AddComponent<Image>();
-		image.sprite = sprite;
-		return image;
-	}
+	static Image Picture(Component parent, string name, float x = 0, float y = 0) => Ui(parent, name, x, y).AddComponent<Image>();
 
 	/// <summary>A button with its image; the handler may take the button itself.</summary>
 	static Button MakeButton(Component parent, string name, float x, float y, Action<Button> handler, string label = null) {

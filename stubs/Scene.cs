@@ -281,7 +281,7 @@ namespace UnityEngine {
 		}
 
 		static void Triggers() {
-			List<Collider2D> colliders = Live<Collider2D>().Where(Alive).ToList();
+			List<Collider2D> colliders = Colliders().ToList();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
