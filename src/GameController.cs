@@ -56,6 +56,7 @@ public class GameController : MonoBehaviour
 	public AudioSource audioSuccesSource, bgMusicAudioSource;
 	public Vector3 cameraPos;
 	int alerttag;
+	int zombieGoneFrame, zombieGoneInFrame;
 
 	void Start() {
 		Camera cameraRef = Camera.main;
@@ -522,10 +523,15 @@ public class GameController : MonoBehaviour
 	public void checkLastZombie() {
 		var allBoxes = GameObject.FindGameObjectsWithTag("zombiebox");
 		Debug.Log ("Check Last Zombie " + allBoxes.Length);
-		// The count is checked against fewer than two because a zombie that has just died or
-		// escaped may still be tagged until Destroy completes at the end of the frame. The life
-		// check keeps a run that has just reached zero lives from also being scored as a win.
-		if (allBoxes.Length < 2 && life > 0) {
+		// A zombie that has just died or escaped is still tagged until Destroy completes at the end
+		// of the frame, so the count leaves out every box that went in this frame. The life check
+		// keeps a run that has just reached zero lives from also being scored as a win.
+		if (zombieGoneFrame != Time.frameCount) {
+			zombieGoneFrame = Time.frameCount;
+			zombieGoneInFrame = 0;
+		}
+		zombieGoneInFrame += 1;
+		if (allBoxes.Length <= zombieGoneInFrame && life > 0) {
 			StartCoroutine(MyFunction(true, 1f));
 		}
 	}
@@ -597,8 +603,11 @@ public class GameController : MonoBehaviour
 
 	public void showCombo(Vector3 pos) {
 		combovalue += 1;
-		// Only the 2nd to 10th kills in a chain show a combo popup. Each shown combo restarts a
-		// 1.5 second timer that resets the chain, so kills spaced further apart start over at 1.
+		// Only the 2nd to 10th kills in a chain show a combo popup. The first kill starts, and each
+		// shown combo restarts, a 1.5 second timer that resets the chain, so kills spaced further
+		// apart start over at 1.
+		if (combovalue == 1)
+			Invoke ("resetCombo", 1.5f);
 		if (combovalue > 1 && combovalue < 11) {
 			// The pending reset is cancelled first so only one resetCombo is ever queued at a
 			// time.

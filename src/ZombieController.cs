@@ -188,15 +188,16 @@ public class ZombieController : MonoBehaviour {
 			Vector3 tempPosCollide = collider.bounds.center;
 			Renderer rendererThis = base.gameObject.GetComponent<Renderer>();
 			Renderer rendererCollide = ((Component)collider).gameObject.GetComponent<Renderer>();
-			// A zombie whose center is higher on screen ends up drawn behind this one.
+			// A zombie whose center is higher on screen ends up drawn behind this one, and one that
+			// is lower in front of it.
 			if (tempPosCollide.y > rendererThis.bounds.center.y) {
 				if (rendererThis.sortingOrder <= rendererCollide.sortingOrder) {
 					rendererThis.sortingOrder = rendererCollide.sortingOrder + 1;
 				}
 				
-			} else {
+			} else if (tempPosCollide.y < rendererThis.bounds.center.y) {
 				if (rendererThis.sortingOrder >= rendererCollide.sortingOrder) {
-					rendererThis.sortingOrder = rendererCollide.sortingOrder + 1;
+					rendererCollide.sortingOrder = rendererThis.sortingOrder + 1;
 				}
 				
 			}
@@ -266,9 +267,9 @@ public class ZombieController : MonoBehaviour {
 					rendererThis.sortingOrder = rendererCollide.sortingOrder + 1;
 				}
 				
-			} else {
+			} else if (tempPosCollide.y < rendererThis.bounds.center.y) {
 				if (rendererThis.sortingOrder >= rendererCollide.sortingOrder) {
-					rendererThis.sortingOrder = rendererCollide.sortingOrder + 1;
+					rendererCollide.sortingOrder = rendererThis.sortingOrder + 1;
 				}
 				
 			}
@@ -285,7 +286,7 @@ public class ZombieController : MonoBehaviour {
 				
 			} else {
 				if (rendererHuman.sortingOrder >= rendererBrain.sortingOrder) {
-					rendererHuman.sortingOrder = rendererBrain.sortingOrder + 3;
+					rendererHuman.sortingOrder = rendererBrain.sortingOrder - 3;
 				}
 				
 			}

@@ -216,6 +216,7 @@ namespace UnityEngine {
 		public static void Touch(Vector2 pixel) => Input.queued = pixel;
 
 		public static void Frame(float seconds) {
+			Time.frameCount++;
 			Time.deltaTime = seconds * Time.timeScale;
 			Input.current = Input.queued;
 			Input.queued = null;

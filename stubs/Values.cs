@@ -68,5 +68,6 @@ namespace UnityEngine {
 		/// <summary>The frame's time scaled by timeScale.</summary>
 		public static float deltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
+		public static int frameCount { get; internal set; }
 	}
 }

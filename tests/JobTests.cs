@@ -153,6 +153,21 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
+	public void ABombThatKillsTheLastTwoZombiesAtOnceWinsTheLevel() {
+		StartLevel(1);
+		scene.creator.StopCreateZombie();
+		game.lastWaveIsSpawn = true;
+		Spawn(1, -0.3f, 0);
+		Spawn(1, 0.3f, 0);
+		Coins(10);
+		Click("Bomb");
+		scene.Tap(540, 960);
+		Assert.Empty(scene.Zombies());
+		WaitFor(() => game.gameResultCanvas.enabled, 2);
+		Assert.Equal("Level Succes", game.levelResultLb.text);
+	}
+
+	[Fact]
 	public void LightningSpansTheScreenAndStrikesThoseBelowIt() {
 		StartLevel(1);
 		ZombieController below = Spawn(4, -2, 0), above = Spawn(4, 2, 1.5f);

@@ -68,6 +68,19 @@ public class RuleTests : SceneTest {
 	}
 
 	[Fact]
+	public void TouchingZombiesDrawTheLowerJustInFront() {
+		// A quick zombie comes down past a walker, over a giant and past a second walker.
+		ZombieController[] zombies = { Spawn(3, 0.73f, 3.77f), Spawn(1, 0.4f, 3.39f), Spawn(4, 0.17f, 2.61f), Spawn(1, 0.68f, 2.53f) };
+		int[] Orders() => zombies.Select(z => z.GetComponent<Renderer>().sortingOrder).ToArray();
+		scene.Wait(0.1f);
+		Assert.Equal(new[] { 10, 11, 12, 13 }, Orders());
+		scene.Wait(0.3f);
+		Assert.Equal(new[] { 12, 11, 13, 14 }, Orders());
+		scene.Wait(1.6f);
+		Assert.Equal(new[] { 16, 11, 13, 15 }, Orders());
+	}
+
+	[Fact]
 	public void StarsFollowLivesLeft() {
 		game.levelPlay = 1;
 		foreach ((int life, string star) in new[] { (4, "star3"), (3, "star2"), (2, "star1"), (1, "star1") }) {
