@@ -246,7 +246,7 @@ namespace UnityEngine {
 			foreach (Transform child in go.transform) Remove(child.gameObject);
 		}
 
-		static List<T> Live<T>() => objects.ToList().SelectMany(o => o.components.OfType<T>()).ToList();
+		internal static List<T> Live<T>() => objects.ToList().SelectMany(o => o.components.OfType<T>()).ToList();
 
 		/// <summary>Neither destroyed nor waiting to be destroyed at the end of this frame.</summary>
 		internal static bool Alive(Component c) {

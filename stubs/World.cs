@@ -85,9 +85,10 @@ namespace UnityEngine {
 	public static class Physics2D {
 		/// <summary>
 		/// Only at a point: the collider under the origin, the topmost by its renderer's sorting order.
+		/// One destroyed in this frame is still hit until the frame ends.
 		/// </summary>
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) {
-			Collider2D top = Engine.Colliders().Where(c => c.bounds.Contains(origin))
+			Collider2D top = Engine.Live<Collider2D>().Where(c => c.bounds.Contains(origin))
 				.OrderByDescending(c => c.GetComponent<Renderer>()?.sortingOrder ?? int.MinValue).FirstOrDefault();
 			return new RaycastHit2D { collider = top };
 		}

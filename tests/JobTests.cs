@@ -118,7 +118,9 @@ public class JobTests : SceneTest {
 		File.WriteAllText(prefs, "CurrentLevel=2");
 		Restart();
 		StartLevel(2);
-		Tap(Arrived(10));
+		// Near its top, which no zombie drawn in front of it covers.
+		Vector3 p = GameScene.ScreenOf(Arrived(10).gameObject);
+		scene.Tap(p.x, p.y + 100);
 		Assert.Contains("gameover", Sprites("banner"));
 		WaitFor(() => game.gameResultCanvas.enabled, 2);
 		Assert.Equal("Level Fail", game.levelResultLb.text);

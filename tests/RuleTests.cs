@@ -81,6 +81,16 @@ public class RuleTests : SceneTest {
 	}
 
 	[Fact]
+	public void ATapKillsOnlyTheFrontZombieOfAStack() {
+		ZombieController front = Spawn(1, 0.2f, 2), back = Spawn(1, 0, 2.3f);
+		scene.Frame();
+		Vector3 p = GameScene.ScreenOf(front.gameObject);
+		scene.Tap(p.x, p.y + 40);
+		Assert.True(front == null);
+		Assert.False(back == null);
+	}
+
+	[Fact]
 	public void StarsFollowLivesLeft() {
 		game.levelPlay = 1;
 		foreach ((int life, string star) in new[] { (4, "star3"), (3, "star2"), (2, "star1"), (1, "star1") }) {
