@@ -32,12 +32,12 @@ public class GameController : MonoBehaviour
 	private AudioClip btnclicksound, succesSound, failSound;
 
 	//important
-	public int gameStat = 0;
+	public int gameStat = Constants.GAME_START_BEGIN;
 	public int score = 0;
 	public int life;
 	public int coin = 0;
 	public int levelPlay;
-	public int toolUse = 0;
+	public int toolUse = Constants.TOOL_TYPE_NONE;
 	public bool soundEnable;
 	public bool lastWaveIsSpawn;
 	public int combovalue;
@@ -78,7 +78,7 @@ public class GameController : MonoBehaviour
 		// This reassigns prefabSizeY to half the escape-effect height, which zombieOut uses below;
 		// yStartPos has already been taken from the earlier value.
 		prefabSizeY = zombieOutPrefab.GetComponent<Renderer>().bounds.size.y / 2;
-		gameStat = (int) GameStatus.game_menu;
+		gameStat = Constants.GAME_START_HOME;
 		showHomeMenuCanvas ();
 		AlertCanvas.enabled = false;
 		levelLb.material.color = Color.white;
@@ -91,7 +91,7 @@ public class GameController : MonoBehaviour
 	void Update() {
 		// Touches start a tool only during play and after a tool has been selected; plain taps on
 		// zombies are handled elsewhere.
-		if (gameStat == (int) GameStatus.in_game && toolUse != 0) {
+		if (gameStat == Constants.GAME_START_PLAY && toolUse != Constants.TOOL_TYPE_NONE) {
 
 			if (Input.touchCount > 0) {
 				print ("Touch");
@@ -138,14 +138,14 @@ public class GameController : MonoBehaviour
 	/// </summary>
 	public void homeSoundClick() {
 		if (!soundEnable) {
-			PlayerPrefs.SetInt ("soundon", 1);
+			PlayerPrefs.SetInt (Constants.SOUND_ON_KEY, 1);
 			soundEnable = true;
 			bgMusicAudioSource.Play ();
 			AudioListener.volume = 1f;
 			var imgbtn = soundOnBtn.GetComponent<Button>();
 			imgbtn.image.sprite = Resources.Load<Sprite> ("Button/soundon");
 		} else {
-			PlayerPrefs.SetInt ("soundon", 0);
+			PlayerPrefs.SetInt (Constants.SOUND_ON_KEY, 0);
 			soundEnable = false;
 			AudioListener.volume = 0f;
 			bgMusicAudioSource.Stop ();
@@ -227,7 +227,7 @@ public class GameController : MonoBehaviour
 			levelLb.text = "Level " + levelPlay.ToString ();
 		}
 		clearZombie ();
-		gameStat = (int) GameStatus.play_selected;
+		gameStat = Constants.GAME_START_BEGIN;
 		showGameMenuCanvas ();
 		gamePlayCanvas.enabled = true;
 		initStartGame ();
@@ -298,7 +298,7 @@ public class GameController : MonoBehaviour
 	/// alerttag; in any other state it leaves at once.
 	/// </summary>
 	public void showAlertCanvas(Button button) {
-		if (gameStat == (int) GameStatus.pause) {
+		if (gameStat == Constants.GAME_START_PAUSE) {
 			if (button.name == "gohome") {
 				alerttag = (int) AlertBoxOption.go_home_selected;
 			} else if (button.name == "golevel") {
@@ -342,7 +342,7 @@ public class GameController : MonoBehaviour
 		score = 0;
 		combovalue = 0;
 		lastWaveIsSpawn = false;
-		life = 4;
+		life = Constants.LIFE_START;
 		toolTipLb.enabled = false;
 		updateScore ();
 		updateLife ();
@@ -364,7 +364,7 @@ public class GameController : MonoBehaviour
 		}
 		clearZombie ();
 		Time.timeScale = 1f;
-		gameStat = (int) GameStatus.play_selected;
+		gameStat = Constants.GAME_START_BEGIN;
 		showGameMenuCanvas ();
 		gamePlayCanvas.enabled = true;
 		gameResultCanvas.enabled = false;
@@ -380,34 +380,34 @@ public class GameController : MonoBehaviour
 		int infoZombieId = 0;
 		//interactive tutorial
 		if (levelPlay == 1) {
-			infoZombieId = (int) ZombieType.brain_zombie;
+			infoZombieId = Constants.ZOMBIE_TYPE_NORMAL;
 		}
 		if (levelPlay == 2) {
-			infoZombieId = (int) ZombieType.boss_zombie;
+			infoZombieId = Constants.ZOMBIE_TYPE_HUMAN;
 		}
 		if (levelPlay == 4) {
-			infoZombieId = (int) ZombieType.basic_zombie;
+			infoZombieId = Constants.ZOMBIE_TYPE_HARD;
 		}
 		if (levelPlay == 6) {
-			infoZombieId = (int) ZombieType.runner_zombie;
+			infoZombieId = Constants.ZOMBIE_TYPE_QUICK;
 		}
 		if (levelPlay == 9) {
-			infoZombieId = (int) ZombieType.riot_zombie;
+			infoZombieId = Constants.ZOMBIE_TYPE_GIANT;
 		}
 		if (levelPlay == 13) {
-			infoZombieId = (int) ZombieType.fire_zombie;
+			infoZombieId = Constants.ZOMBIE_TYPE_CAPTAIN;
 		}
 		if (levelPlay == 17) {
-			infoZombieId = (int) ZombieType.miner_zombie;
+			infoZombieId = Constants.ZOMBIE_TYPE_WOLF;
 		}
 		if (levelPlay == 22) {
-			infoZombieId = (int) ZombieType.bone_zombie;
+			infoZombieId = Constants.ZOMBIE_TYPE_IRON;
 		}
 		if (levelPlay == 27) {
-			infoZombieId = (int) ZombieType.fat_zombie;
+			infoZombieId = Constants.ZOMBIE_TYPE_SUPER;
 		}
 		if (levelPlay == 32) {
-			infoZombieId = (int) ZombieType.fast_zombie;
+			infoZombieId = Constants.ZOMBIE_TYPE_DARK;
 		}
 
 		if (infoZombieId != 0) {
@@ -415,21 +415,21 @@ public class GameController : MonoBehaviour
 		}
 		bgMusicAudioSource.Stop ();
 		buttonSoundClick ();
-		toolUse = 0;
-		// Spawning starts only from the play_selected state, so a second press while in game
+		toolUse = Constants.TOOL_TYPE_NONE;
+		// Spawning starts only from the GAME_START_BEGIN state, so a second press while in game
 		// cannot start a second spawner.
-		if (zombieCreator != null && gameStat == (int) GameStatus.play_selected) {
+		if (zombieCreator != null && gameStat == Constants.GAME_START_BEGIN) {
 
 			ZombieCreatorController controller = zombieCreator.GetComponent<ZombieCreatorController> ();
 			controller.StartCreateZombie (levelPlay);
-			gameStat = (int) GameStatus.in_game;
+			gameStat = Constants.GAME_START_PLAY;
 			hideGameMenuCanvas ();
 			showBanner ((int) BannerType.normal_wave);
 		
 		}
 
 		//control button
-		if (zombieCreator != null && gameStat == (int) GameStatus.pause) {
+		if (zombieCreator != null && gameStat == Constants.GAME_START_PAUSE) {
 			pause ();
 		}
 	}
@@ -441,7 +441,7 @@ public class GameController : MonoBehaviour
 		buttonSoundClick ();
 		clearZombie ();
 		Time.timeScale = 1f;
-		gameStat = (int) GameStatus.game_menu;
+		gameStat = Constants.GAME_START_HOME;
 		showHomeMenuCanvas ();
 	}
 
@@ -449,7 +449,7 @@ public class GameController : MonoBehaviour
 		buttonSoundClick ();
 		clearZombie ();
 		Time.timeScale = 1f;
-		gameStat = (int) GameStatus.level_select;
+		gameStat = Constants.GAME_START_LEVEL;
 		showLevelCanvas ();
 	}
 
@@ -457,10 +457,10 @@ public class GameController : MonoBehaviour
 		GameObject obj = (GameObject)Instantiate (zombieDiePrefab, pos, Quaternion.identity);
 		ZombieDieController controller = obj.GetComponent<ZombieDieController> ();
 		controller.getType (zombieType);
-		// Killing the boss ends the run as a failure: no coin, score or combo is awarded, spawning
+		// Killing the boy ends the run as a failure: no coin, score or combo is awarded, spawning
 		// stops and the fail result appears after 1.5 seconds.
-		if (zombieType == (int) ZombieType.boss_zombie) {
-			gameStat = (int) GameStatus.game_over;
+		if (zombieType == Constants.ZOMBIE_TYPE_HUMAN) {
+			gameStat = Constants.GAME_START_OVER;
 			ZombieCreatorController cController = zombieCreator.GetComponent<ZombieCreatorController> ();
 			cController.StopCreateZombie ();
 			showBanner ((int) BannerType.game_over);
@@ -481,11 +481,11 @@ public class GameController : MonoBehaviour
 	}
 
 	public void zombieOut(int zombieType, float xPos) {
-		if (gameStat != (int) GameStatus.in_game)
+		if (gameStat != Constants.GAME_START_PLAY)
 			return;
-		// The boss never costs a life when it leaves the screen; only ordinary zombies do, and
+		// The boy never costs a life when it leaves the screen; only ordinary zombies do, and
 		// only while lives remain, so life never goes below zero here.
-		if (life > 0 && zombieType != (int) ZombieType.boss_zombie) {
+		if (life > 0 && zombieType != Constants.ZOMBIE_TYPE_HUMAN) {
 			// The escape effect is raised 2.5 half-heights above the bottom edge so it shows
 			// inside the screen.
 			Vector3 pos = new Vector3 (xPos, yzombieOut + prefabSizeY * 2.5f, zombieOutPrefab.transform.position.z);
@@ -497,7 +497,7 @@ public class GameController : MonoBehaviour
 			// On the last life the run ends at once, and the return skips the last-wave check so a
 			// losing run cannot also schedule a winning result.
 			if (life == 0) {
-				gameStat = (int) GameStatus.game_over;
+				gameStat = Constants.GAME_START_OVER;
 				ZombieCreatorController cController = zombieCreator.GetComponent<ZombieCreatorController> ();
 				cController.StopCreateZombie ();
 				showBanner ((int) BannerType.game_over);
@@ -545,7 +545,7 @@ public class GameController : MonoBehaviour
 			int stars = 1;
 			// Stars follow the lives left from a start of 4: 4 lives give 3 stars, 3 give 2, and 1
 			// or 2 give 1.
-			if (life >= 4){
+			if (life >= Constants.LIFE_START){
 				var img = Resources.Load<Sprite> ("Sprites/star3");
 				resultStar.GetComponent<Image> ().sprite = img;
 				stars = 3;
@@ -587,16 +587,16 @@ public class GameController : MonoBehaviour
 	public void pause() {
 		buttonSoundClick ();
 		// Pressing pause before the run has started does nothing.
-		if (gameStat == (int) GameStatus.play_selected)
+		if (gameStat == Constants.GAME_START_BEGIN)
 			return;
 		
-		if (gameStat == (int) GameStatus.in_game) {
+		if (gameStat == Constants.GAME_START_PLAY) {
 			Time.timeScale = 0;
-			gameStat = (int) GameStatus.pause;
+			gameStat = Constants.GAME_START_PAUSE;
 			showGameMenuCanvas ();
-		} else if (gameStat == (int) GameStatus.pause) {
+		} else if (gameStat == Constants.GAME_START_PAUSE) {
 			Time.timeScale = 1f;
-			gameStat = (int) GameStatus.in_game;
+			gameStat = Constants.GAME_START_PLAY;
 			hideGameMenuCanvas ();
 		}
 	}
@@ -670,16 +670,16 @@ public class GameController : MonoBehaviour
 		Debug.Log("Tool select " + button.name);
 		if (button.name == "Brain") {
 			toolBrain.GetComponent<Image>().sprite = toolBrain.spriteState.highlightedSprite;
-			toolUse = (int) ToolType.brain_tool;
+			toolUse = Constants.TOOL_TYPE_BRAIN;
 		} else if (button.name == "Bomb") {
 			toolBomb.GetComponent<Image>().sprite = toolBomb.spriteState.highlightedSprite;
-			toolUse = (int) ToolType.bomb_tool;
+			toolUse = Constants.TOOL_TYPE_BOMB;
 		} else if (button.name == "Lightning") {
 			toolLighting.GetComponent<Image>().sprite = toolLighting.spriteState.highlightedSprite;
-			toolUse = (int) ToolType.lightning_tool;
+			toolUse = Constants.TOOL_TYPE_LIGHTNING;
 		} else if (button.name == "Oil") {
 			toolOil.GetComponent<Image>().sprite = toolOil.spriteState.highlightedSprite;
-			toolUse = (int) ToolType.oil_tool;
+			toolUse = Constants.TOOL_TYPE_OIL;
 		} 
 	}
 
@@ -687,7 +687,7 @@ public class GameController : MonoBehaviour
 		toolTipLb.enabled = false;
 		Debug.Log ("Apply Tool " + position.x + " " + position.y);
 
-		if (toolUse == (int) ToolType.brain_tool) {
+		if (toolUse == Constants.TOOL_TYPE_BRAIN) {
 			// Each tool's cost here must match the coin threshold that enables its button in
 			// updateItemButton: brain 3, bomb 10, lightning 7, oil 2.
 			coin -= 3;
@@ -697,13 +697,13 @@ public class GameController : MonoBehaviour
 			Vector3 brainPosition = new Vector3 (position.x, position.y, itemBrainPrefab.transform.position.z);
 			Instantiate(itemBrainPrefab, brainPosition, Quaternion.identity);
 		}
-		else if (toolUse == (int) ToolType.bomb_tool) {
+		else if (toolUse == Constants.TOOL_TYPE_BOMB) {
 			coin -= 10;
 			toolBomb.GetComponent<Image>().sprite = toolBomb.spriteState.pressedSprite;
 			Vector3 explosePosition = new Vector3 (position.x, position.y, itemBombPrefab.transform.position.z);
 			Instantiate(itemBombPrefab, explosePosition, Quaternion.identity);
 		}
-		else if (toolUse == (int) ToolType.lightning_tool) {
+		else if (toolUse == Constants.TOOL_TYPE_LIGHTNING) {
 			coin -= 7;
 			toolLighting.GetComponent<Image>().sprite = toolLighting.spriteState.pressedSprite;
 			// Lightning is placed at x = 0 so it spans the screen horizontally at the tapped
@@ -711,7 +711,7 @@ public class GameController : MonoBehaviour
 			Vector3 lightningPosition = new Vector3 (0, position.y, itemLightningPrefab.transform.position.z);
 			Instantiate(itemLightningPrefab, lightningPosition, Quaternion.identity);
 		}
-		else if (toolUse == (int) ToolType.oil_tool) {
+		else if (toolUse == Constants.TOOL_TYPE_OIL) {
 			coin -= 2;
 			toolOil.GetComponent<Image>().sprite = toolOil.spriteState.pressedSprite;
 			Vector3 oilPosition = new Vector3 (position.x, position.y, itemOilPrefab.transform.position.z);
@@ -719,7 +719,7 @@ public class GameController : MonoBehaviour
 		}
 		// Clearing the selection means each purchase applies exactly once and the next tap needs a
 		// new selection.
-		toolUse = 0;
+		toolUse = Constants.TOOL_TYPE_NONE;
 		updateCoin ();
 	}
 

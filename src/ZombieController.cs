@@ -45,16 +45,16 @@ public class ZombieController : MonoBehaviour {
 		Animator animator = GetComponent<Animator>();
 		animator.SetInteger("zombieType", zombieType);
 		switch (zombieGetType) {
-		case 1:
+		case Constants.ZOMBIE_TYPE_NORMAL:
 		{
 			
 			break;
 		}
-		case 9:
+		case Constants.ZOMBIE_TYPE_DARK:
 			{
 			break;
 			}
-		case 4:
+		case Constants.ZOMBIE_TYPE_GIANT:
 		{
 			// The giant's box is rescaled and its shadow lowered by half its height. Flying types
 			// lower the shadow by a full height.
@@ -63,11 +63,11 @@ public class ZombieController : MonoBehaviour {
 			shadow.transform.localPosition = new Vector3 (tempZom.x, tempZom.y - shadow.GetComponent<Renderer>().bounds.size.y/2, tempZom.z);
 			break;
 		}
-		case 6:
+		case Constants.ZOMBIE_TYPE_WOLF:
 		{
 			break;
 		}
-		case 7:
+		case Constants.ZOMBIE_TYPE_IRON:
 		{
 			break;
 		}
@@ -88,7 +88,7 @@ public class ZombieController : MonoBehaviour {
 		
 		// The type 5 shield blocks taps, bombs and lightning until it drops after 1.5 to 3.5
 		// seconds.
-		if (zombieType == 5)
+		if (zombieType == Constants.ZOMBIE_TYPE_CAPTAIN)
 		{
 			shield.GetComponent<Renderer> ().enabled = true;
 			hasShield = true;
@@ -99,18 +99,18 @@ public class ZombieController : MonoBehaviour {
 			shield.GetComponent<Renderer>().enabled = false;
 			hasShield = false;
 		}
-		if (zombieType == 6) {
+		if (zombieType == Constants.ZOMBIE_TYPE_WOLF) {
 			isHealed = false;
 		}
 		// Type 9 turns translucent after 1.5 to 2 seconds.
-		if (zombieType == 9) {
+		if (zombieType == Constants.ZOMBIE_TYPE_DARK) {
 			Invoke ("becomeInvisble", Random.Range(1.5f, 2.0f));
 		}
 	}
 	// Update is called once per frame
 	void Update () {
-		// Taps count only while gameStat is 1 (playing) and no tool is selected.
-		if (Input.touchCount > 0 && gamecontroller.gameStat == 1 && gamecontroller.toolUse == 0)
+		// Taps count only during play and while no tool is selected.
+		if (Input.touchCount > 0 && gamecontroller.gameStat == Constants.GAME_START_PLAY && gamecontroller.toolUse == Constants.TOOL_TYPE_NONE)
 		{
 
 			for (int i=0; i<Input.touchCount; i++) {
@@ -125,7 +125,7 @@ public class ZombieController : MonoBehaviour {
 							if (zombieCurrentHP > 0 && !hasShield) {
 								// Type 9 loses 0 or 1 HP per tap, because the integer upper bound
 								// is exclusive.
-								if (zombieType == 9) {
+								if (zombieType == Constants.ZOMBIE_TYPE_DARK) {
 									int getRandomDamage = Random.Range (0, 2);
 									zombieCurrentHP = zombieCurrentHP - getRandomDamage;
 								} else {
@@ -136,7 +136,7 @@ public class ZombieController : MonoBehaviour {
 								hpbar.updateHPBar (zombieCurrentHP, zombieMaxHP);
 							}
 							// Type 6 refills to full HP once, the first time a tap leaves it at 1.
-							if (zombieCurrentHP == 1 && zombieType == 6 && !isHealed) {
+							if (zombieCurrentHP == 1 && zombieType == Constants.ZOMBIE_TYPE_WOLF && !isHealed) {
 								healing ();
 							}
 							// A tap takes at most 1 HP, so HP lands exactly on 0. The break stops
@@ -213,7 +213,7 @@ public class ZombieController : MonoBehaviour {
 		}
 		// Every type except 10 stops on a brain and eats it. Type 10 only adjusts its drawing
 		// order against the brain, in OnTriggerStay2D.
-		if (collider.tag == "itembrain" && zombieType != 10) {
+		if (collider.tag == "itembrain" && zombieType != Constants.ZOMBIE_TYPE_HUMAN) {
 			moveSpeed = 0;
 			brainEat = ((Component)collider).gameObject;
 			BrainController brainobj = ((Component)collider).gameObject.GetComponent<BrainController> ();
@@ -224,7 +224,7 @@ public class ZombieController : MonoBehaviour {
 			Debug.Log ("Explosion hit !!!");
 			// A bomb takes 3 HP, clamped at 0. Types 7, 8 and 10 and shielded zombies are
 			// unharmed.
-			if (zombieCurrentHP > 0 && !hasShield && zombieType != 10 && zombieType != 7 && zombieType != 8) {
+			if (zombieCurrentHP > 0 && !hasShield && zombieType != Constants.ZOMBIE_TYPE_HUMAN && zombieType != Constants.ZOMBIE_TYPE_IRON && zombieType != Constants.ZOMBIE_TYPE_SUPER) {
 				zombieCurrentHP = zombieCurrentHP - 3;
 				if (zombieCurrentHP < 0)
 					zombieCurrentHP = 0;
@@ -248,7 +248,7 @@ public class ZombieController : MonoBehaviour {
 
 		}
 		// Oil halves both speeds for all types except 7 and 8. OnTriggerExit2D undoes it.
-		if (collider.tag == "itemoil" && zombieType != 7 && zombieType != 8) {
+		if (collider.tag == "itemoil" && zombieType != Constants.ZOMBIE_TYPE_IRON && zombieType != Constants.ZOMBIE_TYPE_SUPER) {
 			Debug.Log ("Oil hit !!!");
 			moveSpeed = moveSpeed/2;
 			moveSpeedX = moveSpeedX /2;
@@ -275,7 +275,7 @@ public class ZombieController : MonoBehaviour {
 			}
 
 		}
-		if (collider.tag == "itembrain" && zombieType == 10) {
+		if (collider.tag == "itembrain" && zombieType == Constants.ZOMBIE_TYPE_HUMAN) {
 			Vector3 tempPosCollide = collider.bounds.center;
 			Renderer rendererBrain = ((Component)collider).gameObject.GetComponent<Renderer>();
 			Renderer rendererHuman = base.gameObject.GetComponent<Renderer>();
@@ -299,7 +299,7 @@ public class ZombieController : MonoBehaviour {
 			// Only zombies below the bolt's center and drawn beneath it are struck, for 2 HP.
 			// Types 8 and 10 and shielded zombies are immune.
 			if (thisRender.bounds.center.y < tempPosCollide.y && thisRender.sortingOrder < lightRender.sortingOrder) {
-				if (zombieCurrentHP > 0 && !hasShield && zombieType != 10 && zombieType != 8) {
+				if (zombieCurrentHP > 0 && !hasShield && zombieType != Constants.ZOMBIE_TYPE_HUMAN && zombieType != Constants.ZOMBIE_TYPE_SUPER) {
 					zombieCurrentHP = zombieCurrentHP - 2;
 					if (zombieCurrentHP < 0)
 						zombieCurrentHP = 0;
@@ -321,7 +321,7 @@ public class ZombieController : MonoBehaviour {
 	}
 	void OnTriggerExit2D(Collider2D collider)
 	{
-		if (collider.tag == "itemoil" && zombieType != 7 && zombieType != 8) {
+		if (collider.tag == "itemoil" && zombieType != Constants.ZOMBIE_TYPE_IRON && zombieType != Constants.ZOMBIE_TYPE_SUPER) {
 			// Vertical speed returns to the stored value, while sideways speed is doubled back.
 			moveSpeed = moveSpeedConstant;
 			moveSpeedX = moveSpeedX * 2;

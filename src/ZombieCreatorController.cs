@@ -136,13 +136,13 @@ public class ZombieCreatorController : MonoBehaviour {
 		int randomRateSpawnOfHuman = Random.Range (1, 5);
 
 		if (randomRateSpawnOfHuman == 1) {
-			randomFloatType = 10;
+			randomFloatType = Constants.ZOMBIE_TYPE_HUMAN;
 		} else {
 			int checkIsSpawnPowWave = Random.Range(1, 5);
 			if (checkIsSpawnPowWave == 1) {
 				randomFloatType = Random.Range (2, zombieLimite + 1);
 			} else {
-				randomFloatType = 1;
+				randomFloatType = Constants.ZOMBIE_TYPE_NORMAL;
 			}
 			if (hasNewZombie > 0 && !showNew) {
 				randomFloatType = zombieLimite;
@@ -152,14 +152,14 @@ public class ZombieCreatorController : MonoBehaviour {
 
 		// Level 1 spawns only type 1. Level 2 mixes in humans at 1 in 3.
 		if (mylevel == 1) {
-			randomFloatType = 1;
+			randomFloatType = Constants.ZOMBIE_TYPE_NORMAL;
 		}
 		if (mylevel == 2) {
 			int randHuman = Random.Range (1, 4);
 			if (randHuman == 1) {
-				randomFloatType = 10;
+				randomFloatType = Constants.ZOMBIE_TYPE_HUMAN;
 			} else {
-				randomFloatType = 1;
+				randomFloatType = Constants.ZOMBIE_TYPE_NORMAL;
 			}
 		}
 		GameObject zombieBoxObje = (GameObject)Instantiate (zombieBoxPrefab, randomPos, Quaternion.identity);

@@ -11,12 +11,12 @@ public class ZombieDieController : MonoBehaviour {
 	{
 		Animator animator = GetComponent<Animator>();
 		// Types 2, 3 and 5 reuse the type 1 death animation. Humans get their own sound.
-		if (zombieType == 2 || zombieType == 5 || zombieType == 3) {
-			animator.SetInteger("zombieType", 1);
+		if (zombieType == Constants.ZOMBIE_TYPE_HARD || zombieType == Constants.ZOMBIE_TYPE_CAPTAIN || zombieType == Constants.ZOMBIE_TYPE_QUICK) {
+			animator.SetInteger("zombieType", Constants.ZOMBIE_TYPE_NORMAL);
 		} else {
 			animator.SetInteger("zombieType", zombieType);
 		}
-		if (zombieType == 10) {
+		if (zombieType == Constants.ZOMBIE_TYPE_HUMAN) {
 			het.Play ();
 		} else {
 			crush.Play ();

@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>The rules the jobs rest on, on zombies set up from the scene's prefab during play.</summary>
 public class RuleTests : SceneTest {
-	public RuleTests() => game.gameStat = (int)GameStatus.in_game;
+	public RuleTests() => game.gameStat = Constants.GAME_START_PLAY;
 
 	[Fact]
 	public void DarkZombieLosesZeroOrOneHpATap() {
