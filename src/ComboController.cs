@@ -13,7 +13,7 @@ public class ComboController : MonoBehaviour {
     /// null.
     /// </summary>
     public void comboWithValue(int combo){
-        Sprite  sprite = (Sprite)Resources.Load<Sprite>("Sprites/combo"+combo);
+        Sprite  sprite = Resources.Load<Sprite>("Sprites/combo"+combo);
         gameObject.GetComponent<SpriteRenderer>().sprite = sprite;
     }
 

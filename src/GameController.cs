@@ -142,15 +142,13 @@ public class GameController : MonoBehaviour
 			soundEnable = true;
 			bgMusicAudioSource.Play ();
 			AudioListener.volume = 1f;
-			var imgbtn = soundOnBtn.GetComponent<Button>();
-			imgbtn.image.sprite = Resources.Load<Sprite> ("Button/soundon");
+			soundOnBtn.image.sprite = Resources.Load<Sprite> ("Button/soundon");
 		} else {
 			PlayerPrefs.SetInt (Constants.SOUND_ON_KEY, 0);
 			soundEnable = false;
 			AudioListener.volume = 0f;
 			bgMusicAudioSource.Stop ();
-			var imgbtn = soundOnBtn.GetComponent<Button>();
-			imgbtn.image.sprite = Resources.Load<Sprite> ("Button/soundoff");
+			soundOnBtn.image.sprite = Resources.Load<Sprite> ("Button/soundoff");
 		}
 
 		PlayerPrefs.Save ();
@@ -221,8 +219,7 @@ public class GameController : MonoBehaviour
 		buttonSoundClick ();
 		// The level number is read from the button's label text, so each level button must show
 		// its number as its only label.
-		string str2 = button.GetComponentInChildren<Text> ().text;
-		levelPlay = int.Parse (str2);
+		levelPlay = int.Parse (button.GetComponentInChildren<Text> ().text);
 		if (levelLb != null) {
 			levelLb.text = "Level " + levelPlay.ToString ();
 		}
@@ -355,8 +352,7 @@ public class GameController : MonoBehaviour
 	/// </summary>
 	public void playLevel(Button playNext) {
 		buttonSoundClick ();
-		string str2 = playNext.GetComponentInChildren<Text> ().text;
-		if (str2 == "NEXT") {
+		if (playNext.GetComponentInChildren<Text> ().text == "NEXT") {
 			levelPlay += 1;
 		}
 		if (levelLb != null) {
@@ -454,7 +450,7 @@ public class GameController : MonoBehaviour
 	}
 
 	public void createZombieBody(Vector3 pos, int zombieType, int coinGet) {
-		GameObject obj = (GameObject)Instantiate (zombieDiePrefab, pos, Quaternion.identity);
+		GameObject obj = Instantiate (zombieDiePrefab, pos, Quaternion.identity);
 		ZombieDieController controller = obj.GetComponent<ZombieDieController> ();
 		controller.getType (zombieType);
 		// Killing the boy ends the run as a failure: no coin, score or combo is awarded, spawning
@@ -467,7 +463,7 @@ public class GameController : MonoBehaviour
 			StartCoroutine (MyFunction (false, 1.5f));
 		} else {
 			//fx
-			GameObject getCoin = (GameObject)Instantiate (coinPrefab, pos, Quaternion.identity);
+			Instantiate (coinPrefab, pos, Quaternion.identity);
 			coin += coinGet;
 			updateCoin ();
 			showCombo (pos);
@@ -489,7 +485,7 @@ public class GameController : MonoBehaviour
 			// The escape effect is raised 2.5 half-heights above the bottom edge so it shows
 			// inside the screen.
 			Vector3 pos = new Vector3 (xPos, yzombieOut + prefabSizeY * 2.5f, zombieOutPrefab.transform.position.z);
-			GameObject obj = (GameObject)Instantiate (zombieOutPrefab, pos, Quaternion.identity);
+			Instantiate (zombieOutPrefab, pos, Quaternion.identity);
 			Handheld.Vibrate ();
 			life = life - 1;
 			updateLife ();
@@ -612,7 +608,7 @@ public class GameController : MonoBehaviour
 			// The pending reset is cancelled first so only one resetCombo is ever queued at a
 			// time.
 			CancelInvoke ("resetCombo");
-			GameObject comboGameObject = (GameObject)Instantiate (comboPrefab, pos, Quaternion.identity);
+			GameObject comboGameObject = Instantiate (comboPrefab, pos, Quaternion.identity);
 			ComboController comboController = comboGameObject.GetComponent<ComboController> ();
 			comboController.comboWithValue (combovalue);
 			Invoke ("resetCombo", 1.5f);
@@ -729,7 +725,7 @@ public class GameController : MonoBehaviour
 		// Banners always appear at the origin; a type with no sprite of its own keeps the prefab's
 		// default image.
 		Vector3 pos = new Vector3 (0, 0, 0);
-		GameObject banner = (GameObject)Instantiate (bannerPrefab, pos, Quaternion.identity);
+		GameObject banner = Instantiate (bannerPrefab, pos, Quaternion.identity);
 		if (type == (int) BannerType.final_wave) {
 			var img = Resources.Load<Sprite> ("Sprites/finalwave");
 			banner.GetComponent<SpriteRenderer> ().sprite = img;

@@ -160,10 +160,10 @@ public class ZombieController : MonoBehaviour {
 			moveSpeed = moveSpeedConstant;
 		}
 
-		Vector3 tempPos = base.gameObject.transform.position;
+		Vector3 tempPos = gameObject.transform.position;
 
-		float xMax = ((GameController)gamecontroller.GetComponent<GameController> ()).xMaxPos;
-		Vector3 cameraPos = ((GameController)gamecontroller.GetComponent<GameController> ()).cameraPos;
+		float xMax = gamecontroller.xMaxPos;
+		Vector3 cameraPos = gamecontroller.cameraPos;
 		float xSize = zombieBox.GetComponent<Renderer>().bounds.size.x/2;
 		// Direction flips only when heading outward, so a box already past the edge is not flipped
 		// every frame.
@@ -186,8 +186,8 @@ public class ZombieController : MonoBehaviour {
 		if (collider.tag == "zombie") {
 			
 			Vector3 tempPosCollide = collider.bounds.center;
-			Renderer rendererThis = base.gameObject.GetComponent<Renderer>();
-			Renderer rendererCollide = ((Component)collider).gameObject.GetComponent<Renderer>();
+			Renderer rendererThis = gameObject.GetComponent<Renderer>();
+			Renderer rendererCollide = collider.gameObject.GetComponent<Renderer>();
 			// A zombie whose center is higher on screen ends up drawn behind this one, and one that
 			// is lower in front of it.
 			if (tempPosCollide.y > rendererThis.bounds.center.y) {
@@ -204,10 +204,8 @@ public class ZombieController : MonoBehaviour {
 		}
 		// Reaching the bottom detector removes the box and reports its type and x to the game.
 		if (collider.tag == "zombieoutDetect") {
-			Vector3 outposition = new Vector3(base.gameObject.transform.position.x, base.gameObject.transform.position.y , base.gameObject.transform.position.z);
-			int getZombieType = zombieType;
 			Destroy(zombieBox);
-			gamecontroller.zombieOut(getZombieType, outposition.x);
+			gamecontroller.zombieOut(zombieType, gameObject.transform.position.x);
 
 
 		}
@@ -215,8 +213,8 @@ public class ZombieController : MonoBehaviour {
 		// order against the brain, in OnTriggerStay2D.
 		if (collider.tag == "itembrain" && zombieType != Constants.ZOMBIE_TYPE_HUMAN) {
 			moveSpeed = 0;
-			brainEat = ((Component)collider).gameObject;
-			BrainController brainobj = ((Component)collider).gameObject.GetComponent<BrainController> ();
+			brainEat = collider.gameObject;
+			BrainController brainobj = collider.gameObject.GetComponent<BrainController> ();
 			brainobj.eated ();
 		}
 		if (collider.tag == "itemexplose") 
@@ -232,14 +230,14 @@ public class ZombieController : MonoBehaviour {
 				hpbar.updateHPBar (zombieCurrentHP, zombieMaxHP);
 			}
 			if (zombieCurrentHP == 0) {
-				Vector3 zomPos = base.gameObject.GetComponent<Renderer>().bounds.center;
+				Vector3 zomPos = gameObject.GetComponent<Renderer>().bounds.center;
 				gamecontroller.createZombieBody (zomPos, zombieType, zombieCoin);
 				Destroy (zombieBox);
 			}
 		}
 		if (collider.tag == "itemlightning") {
-			Renderer lightRender = ((Component)collider).gameObject.GetComponent<Renderer> ();
-			Renderer thisRender = base.gameObject.GetComponent<Renderer>();
+			Renderer lightRender = collider.gameObject.GetComponent<Renderer> ();
+			Renderer thisRender = gameObject.GetComponent<Renderer>();
 			// Lifting the lightning 5 orders above this zombie makes the strike check in
 			// OnTriggerStay2D pass.
 			lightRender.sortingOrder = thisRender.sortingOrder + 5;
@@ -260,8 +258,8 @@ public class ZombieController : MonoBehaviour {
 		if (collider.tag == "zombie") {
 
 			Vector3 tempPosCollide = collider.bounds.center;
-			Renderer rendererThis = base.gameObject.GetComponent<Renderer>();
-			Renderer rendererCollide = ((Component)collider).gameObject.GetComponent<Renderer>();
+			Renderer rendererThis = gameObject.GetComponent<Renderer>();
+			Renderer rendererCollide = collider.gameObject.GetComponent<Renderer>();
 			if (tempPosCollide.y > rendererThis.bounds.center.y) {
 				if (rendererThis.sortingOrder <= rendererCollide.sortingOrder) {
 					rendererThis.sortingOrder = rendererCollide.sortingOrder + 1;
@@ -277,8 +275,8 @@ public class ZombieController : MonoBehaviour {
 		}
 		if (collider.tag == "itembrain" && zombieType == Constants.ZOMBIE_TYPE_HUMAN) {
 			Vector3 tempPosCollide = collider.bounds.center;
-			Renderer rendererBrain = ((Component)collider).gameObject.GetComponent<Renderer>();
-			Renderer rendererHuman = base.gameObject.GetComponent<Renderer>();
+			Renderer rendererBrain = collider.gameObject.GetComponent<Renderer>();
+			Renderer rendererHuman = gameObject.GetComponent<Renderer>();
 			if (tempPosCollide.y > rendererHuman.bounds.center.y) {
 				if (rendererHuman.sortingOrder <= rendererBrain.sortingOrder) {
 					rendererHuman.sortingOrder = rendererBrain.sortingOrder + 3;
@@ -293,8 +291,8 @@ public class ZombieController : MonoBehaviour {
 		}
 		if (collider.tag == "itemlightning") {
 			Vector3 tempPosCollide = collider.bounds.center;
-			Renderer lightRender = ((Component)collider).gameObject.GetComponent<Renderer> ();
-			Renderer thisRender = base.gameObject.GetComponent<Renderer>();
+			Renderer lightRender = collider.gameObject.GetComponent<Renderer> ();
+			Renderer thisRender = gameObject.GetComponent<Renderer>();
 			Debug.Log ("This " + thisRender.bounds.center.y + " Other Lightning " + tempPosCollide.y);
 			// Only zombies below the bolt's center and drawn beneath it are struck, for 2 HP.
 			// Types 8 and 10 and shielded zombies are immune.
@@ -311,7 +309,7 @@ public class ZombieController : MonoBehaviour {
 				thisRender.sortingOrder = lightRender.sortingOrder + 4;
 
 				if (zombieCurrentHP == 0) {
-					Vector3 zomPos = base.gameObject.GetComponent<Renderer>().bounds.center;
+					Vector3 zomPos = gameObject.GetComponent<Renderer>().bounds.center;
 					gamecontroller.createZombieBody (zomPos, zombieType, zombieCoin);
 					Destroy (zombieBox);
 			}
@@ -345,7 +343,7 @@ public class ZombieController : MonoBehaviour {
 	}
 	public void becomeInvisble()
 	{
-		Renderer rend = base.gameObject.GetComponent<Renderer>();
+		Renderer rend = gameObject.GetComponent<Renderer>();
 		rend.material.color = new Color (1f, 1f, 1f, 0.3f);
 	}
 	void OnCollisionEnter2D(Collision2D collision)

@@ -123,8 +123,8 @@ public class ZombieCreatorController : MonoBehaviour {
 
 	private void SpawnZombie()
 	{
-		float xMax = ((GameController)gameControl.GetComponent<GameController> ()).xMaxPos;
-		Vector3 cameraPos = ((GameController)gameControl.GetComponent<GameController> ()).cameraPos;
+		float xMax = gameControl.GetComponent<GameController> ().xMaxPos;
+		Vector3 cameraPos = gameControl.GetComponent<GameController> ().cameraPos;
 		float xSize = zombieBoxPrefab.GetComponent<Renderer>().bounds.size.x/2;
 
 		// x stays within camera x ± (xMax - half the box width), so the box starts fully on
@@ -162,8 +162,8 @@ public class ZombieCreatorController : MonoBehaviour {
 				randomFloatType = Constants.ZOMBIE_TYPE_NORMAL;
 			}
 		}
-		GameObject zombieBoxObje = (GameObject)Instantiate (zombieBoxPrefab, randomPos, Quaternion.identity);
-		ZombieBoxController zomboxCon = ((ZombieBoxController)zombieBoxObje.GetComponent<ZombieBoxController> ());
+		GameObject zombieBoxObje = Instantiate (zombieBoxPrefab, randomPos, Quaternion.identity);
+		ZombieBoxController zomboxCon = zombieBoxObje.GetComponent<ZombieBoxController> ();
 		ZombieController zomShow = zomboxCon.zombie.GetComponent<ZombieController>();
 		zomShow.gamecontrol = gameControl;
 		zomShow.playAnimationWithType(randomFloatType);
