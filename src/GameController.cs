@@ -460,7 +460,7 @@ public class GameController : MonoBehaviour
 			ZombieCreatorController cController = zombieCreator.GetComponent<ZombieCreatorController> ();
 			cController.StopCreateZombie ();
 			showBanner ((int) BannerType.game_over);
-			StartCoroutine (MyFunction (false, 1.5f));
+			StartCoroutine (gameOverAfterDelay (false, 1.5f));
 		} else {
 			//fx
 			Instantiate (coinPrefab, pos, Quaternion.identity);
@@ -497,7 +497,7 @@ public class GameController : MonoBehaviour
 				ZombieCreatorController cController = zombieCreator.GetComponent<ZombieCreatorController> ();
 				cController.StopCreateZombie ();
 				showBanner ((int) BannerType.game_over);
-				StartCoroutine (MyFunction (false, 1.5f));
+				StartCoroutine (gameOverAfterDelay (false, 1.5f));
 				return;
 			}
 		}
@@ -511,9 +511,9 @@ public class GameController : MonoBehaviour
 	/// Waits before showing the result so the game-over banner or final kill can play.
 	/// WaitForSeconds uses scaled time, so a pause during the delay also holds the result back.
 	/// </summary>
-	IEnumerator MyFunction(bool status, float delayTime) {
+	IEnumerator gameOverAfterDelay(bool succes, float delayTime) {
 		yield return new WaitForSeconds (delayTime);
-		gameOver(status);
+		gameOver(succes);
 	}
 
 	public void checkLastZombie() {
@@ -528,7 +528,7 @@ public class GameController : MonoBehaviour
 		}
 		zombieGoneInFrame += 1;
 		if (allBoxes.Length <= zombieGoneInFrame && life > 0) {
-			StartCoroutine(MyFunction(true, 1f));
+			StartCoroutine(gameOverAfterDelay(true, 1f));
 		}
 	}
 

@@ -130,42 +130,42 @@ public class ZombieCreatorController : MonoBehaviour {
 		// x stays within camera x ± (xMax - half the box width), so the box starts fully on
 		// screen.
 		Vector3 randomPos = new Vector3 (cameraPos.x + Random.Range (-xMax + xSize, xMax - xSize), gameControl.GetComponent<GameController>().yStartPos,	zombieBoxPrefab.transform.position.z);
-		int randomFloatType;
+		int randomZombieType;
 		// 1 in 4 spawns is a human (type 10). Otherwise, 1 in 4 draws a type from 2 to
 		// zombieLimite, and the rest are type 1.
 		int randomRateSpawnOfHuman = Random.Range (1, 5);
 
 		if (randomRateSpawnOfHuman == 1) {
-			randomFloatType = Constants.ZOMBIE_TYPE_HUMAN;
+			randomZombieType = Constants.ZOMBIE_TYPE_HUMAN;
 		} else {
 			int checkIsSpawnPowWave = Random.Range(1, 5);
 			if (checkIsSpawnPowWave == 1) {
-				randomFloatType = Random.Range (2, zombieLimite + 1);
+				randomZombieType = Random.Range (2, zombieLimite + 1);
 			} else {
-				randomFloatType = Constants.ZOMBIE_TYPE_NORMAL;
+				randomZombieType = Constants.ZOMBIE_TYPE_NORMAL;
 			}
 			if (hasNewZombie > 0 && !showNew) {
-				randomFloatType = zombieLimite;
+				randomZombieType = zombieLimite;
 				showNew = true;
 			}
 		}
 
 		// Level 1 spawns only type 1. Level 2 mixes in humans at 1 in 3.
 		if (mylevel == 1) {
-			randomFloatType = Constants.ZOMBIE_TYPE_NORMAL;
+			randomZombieType = Constants.ZOMBIE_TYPE_NORMAL;
 		}
 		if (mylevel == 2) {
 			int randHuman = Random.Range (1, 4);
 			if (randHuman == 1) {
-				randomFloatType = Constants.ZOMBIE_TYPE_HUMAN;
+				randomZombieType = Constants.ZOMBIE_TYPE_HUMAN;
 			} else {
-				randomFloatType = Constants.ZOMBIE_TYPE_NORMAL;
+				randomZombieType = Constants.ZOMBIE_TYPE_NORMAL;
 			}
 		}
 		GameObject zombieBoxObje = Instantiate (zombieBoxPrefab, randomPos, Quaternion.identity);
 		ZombieBoxController zomboxCon = zombieBoxObje.GetComponent<ZombieBoxController> ();
 		ZombieController zomShow = zomboxCon.zombie.GetComponent<ZombieController>();
 		zomShow.gamecontrol = gameControl;
-		zomShow.playAnimationWithType(randomFloatType);
+		zomShow.playAnimationWithType(randomZombieType);
 	}
 }
